@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class Billboard : MonoBehaviour 
+{
+	void Awake () 
+	{
+		
+	}
+	
+	void Update () 
+	{
+		
+	}
+}

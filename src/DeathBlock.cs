@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class DeathBlock : MonoBehaviour 
+{
+	public string damageType = string.Empty;
+
+	void OnTriggerEnter(Collider collider)
+	{
+
+	}
+}
