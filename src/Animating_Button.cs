@@ -10,7 +10,7 @@ public class Animating_Button : Animating_Element
         canBeSelected = true;
     }
     //Override
-    public Animating_Button(Managers managers, AnimatingGUIElement parentElement, ScaleFillTypes scaleFill, AnchorPoints anchorPoint, string text, Rect rect, GUIStyle customStyle) :
+    public Animating_Button(Managers managers, AnimatingGUIElement parentElement, ScaleFillTypes scaleFill, AnchorPoints anchorPoint, string text, Rect rect, GUIStyle customStyle = null) :
         base(managers, parentElement, scaleFill, anchorPoint, text, rect, customStyle)
     {
         canBeSelected = true;

@@ -74,7 +74,7 @@ public class AudioManager : Manager {
 		// references, which later loops still visit.
 		foreach(AudioSourceScript audioSource in playingSounds) {
 			if(audioSource.playingAudio == audio) {
-				Destroy(audioSource.gameObject);
+				Object.Destroy(audioSource.gameObject);
 			}
 		}
 	}
@@ -88,7 +88,7 @@ public class AudioManager : Manager {
 	public void PlayAudio(Audio audio, float duration, Transform parent) {
 		// The source is placed at the parent's position and rotation and then parented, so it
 		// follows the parent. TimedDestruction removes it after duration.
-		AudioSourceScript audioSource = (AudioSourceScript)Instantiate(managers.resourceManager.audioSourcePrefab, parent.transform.position, parent.transform.rotation);
+		AudioSourceScript audioSource = (AudioSourceScript)Object.Instantiate(managers.resourceManager.audioSourcePrefab, parent.transform.position, parent.transform.rotation);
 		audioSource.transform.parent = parent;
 		audioSource.gameObject.name = audio.ToString();
 		// This overload alone sets a lifetime. The others rely on the clip itself or on later stop
@@ -105,7 +105,7 @@ public class AudioManager : Manager {
 	/// <param name="parent">The Transform to attach this audio to</param>
 	/// <param name="position">The position to place this audio</param>
 	public void PlayAudio(Audio audio, Transform parent, Vector3 position) {
-		AudioSourceScript audioSource = (AudioSourceScript)Instantiate(managers.resourceManager.audioSourcePrefab, position, parent.transform.rotation);
+		AudioSourceScript audioSource = (AudioSourceScript)Object.Instantiate(managers.resourceManager.audioSourcePrefab, position, parent.transform.rotation);
 		audioSource.transform.parent = parent;
 		audioSource.gameObject.name = audio.ToString();
 		audioSource.playingAudio = audio;
@@ -119,7 +119,7 @@ public class AudioManager : Manager {
 	/// <param name="audio">The type of audio to play</param>
 	/// <param name="parent">The Transform to attach this audio to</param>
 	public void PlayAudio(Audio audio, Transform parent) {
-		AudioSourceScript audioSource = (AudioSourceScript)Instantiate(managers.resourceManager.audioSourcePrefab, parent.transform.position, parent.transform.rotation);
+		AudioSourceScript audioSource = (AudioSourceScript)Object.Instantiate(managers.resourceManager.audioSourcePrefab, parent.transform.position, parent.transform.rotation);
 		audioSource.transform.parent = parent;
 		audioSource.gameObject.name = audio.ToString();
 		audioSource.playingAudio = audio;
@@ -133,7 +133,7 @@ public class AudioManager : Manager {
 	/// <param name="parent">The Transform to attach this audio to</param>
 	/// <param name="fadeDuration">The amount of time this fade in should take</param>
 	public void PlayAudio(Audio audio, Transform parent, float fadeDuration) {
-		AudioSourceScript audioSource = (AudioSourceScript)Instantiate(managers.resourceManager.audioSourcePrefab, parent.transform.position, parent.transform.rotation);
+		AudioSourceScript audioSource = (AudioSourceScript)Object.Instantiate(managers.resourceManager.audioSourcePrefab, parent.transform.position, parent.transform.rotation);
 		audioSource.transform.parent = parent;
 		audioSource.gameObject.name = audio.ToString();
 		audioSource.playingAudio = audio;
@@ -155,7 +155,7 @@ public class AudioManager : Manager {
 	/// <param name="parent">The Transform to attach this audio to</param>
 	public void PlayAudio(Audio initial, Audio loop, Transform parent) {
 		//Load the initial audioSource
-		AudioSourceScript audioSource = (AudioSourceScript)Instantiate(managers.resourceManager.audioSourcePrefab, parent.transform.position, parent.transform.rotation);
+		AudioSourceScript audioSource = (AudioSourceScript)Object.Instantiate(managers.resourceManager.audioSourcePrefab, parent.transform.position, parent.transform.rotation);
 		audioSource.transform.parent = parent;
 		audioSource.gameObject.name = initial.ToString();
 		audioSource.playingAudio = initial;
@@ -180,7 +180,7 @@ public class AudioManager : Manager {
 				PlayAudio(end, parent);
 				return;
 			} else if(audiosource.playingAudio == loop) {
-				Destroy(audiosource.gameObject);
+				Object.Destroy(audiosource.gameObject);
 				PlayAudio(end, parent);
 				return;
 			}
