@@ -22,20 +22,26 @@ public static class Program
 		string line;
 		while (!Application.isQuitting && (line = Console.ReadLine()) != null)
 		{
-			string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
-			if (words.Length == 0) continue;
-			int frames = 1;
-			if (words[0] == "wait") frames = int.Parse(words[1]);
-			else if (words[0] == "pads") Input.HostSetPads(int.Parse(words[1]));
-			else if (words[0] == "mouse") Input.HostMoveMouse(Number(words[1]), Number(words[2]));
-			else if (words[0] == "click") Input.HostClick();
-			else if (words.Length > 1) Input.HostSetAxis(words[0], Number(words[1]));
-			else Input.HostPress(words[0]);
+			if (line.Trim().Length == 0) continue;
 			Console.WriteLine("> " + line.Trim());
-			for (int i = 0; i < frames && !Application.isQuitting; i++) Host.Frame();
+			RunLine(line);
 			Print();
 		}
 		if (Application.isQuitting) Console.WriteLine("== Application.Quit");
+	}
+
+	// Applies one input line and runs its frames; the tests drive the game through here too.
+	public static void RunLine(string line)
+	{
+		string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		int frames = 1;
+		if (words[0] == "wait") frames = int.Parse(words[1]);
+		else if (words[0] == "pads") Input.HostSetPads(int.Parse(words[1]));
+		else if (words[0] == "mouse") Input.HostMoveMouse(Number(words[1]), Number(words[2]));
+		else if (words[0] == "click") Input.HostClick();
+		else if (words.Length > 1) Input.HostSetAxis(words[0], Number(words[1]));
+		else Input.HostPress(words[0]);
+		for (int i = 0; i < frames && !Application.isQuitting; i++) Host.Frame();
 	}
 
 	static float Number(string word)

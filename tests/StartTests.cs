@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -11,15 +10,13 @@ public class StartTests
 	[Fact]
 	public void ManagersPlaysMenuMusicAndShowsMainMenuWithPlaySelected()
 	{
-		Managers managers = Scenes.Start();
-		Host.Frame();
+		Managers managers = Play.Start();
 
 		AudioSourceScript music = managers.GetComponentInChildren<AudioSourceScript>();
 		Assert.Equal(AudioManager.Audio.MenuMusic, music.playingAudio);
 		Assert.True(music.audio.isPlaying && music.audio.loop);
 		Assert.Equal(managers.audioManager.music, music.audio.volume, 3);
-		Assert.Equal(Animating_Window.WindowType.MAIN_MENU, managers.guiManager.currentState.GetCurrentWindow().GetWindowType());
-		GUI.Drawn play = GUI.drawn.Single(d => d.text == "Play");
-		Assert.Same(managers.resourceManager.selectedSkin.button, play.style);
+		Assert.Equal(Animating_Window.WindowType.MAIN_MENU, Play.Window(managers));
+		Assert.Same(managers.resourceManager.selectedSkin.button, Play.Drawn("Play").style);
 	}
 }
