@@ -91,11 +91,11 @@ public class AudioManager : Manager {
 		AudioSourceScript audioSource = (AudioSourceScript)Object.Instantiate(managers.resourceManager.audioSourcePrefab, parent.transform.position, parent.transform.rotation);
 		audioSource.transform.parent = parent;
 		audioSource.gameObject.name = audio.ToString();
-		// This overload alone sets a lifetime. The others rely on the clip itself or on later stop
-		// or fade calls.
-		audioSource.gameObject.GetComponent<TimedDestruction>().cooldownLength = duration;
 		audioSource.playingAudio = audio;
 		AttachAudio(audio, audioSource);
+		// This overload alone sets a lifetime, after AttachAudio so the clip's length does not
+		// replace it. The others rely on the clip itself or on later stop or fade calls.
+		audioSource.gameObject.GetComponent<TimedDestruction>().cooldownLength = duration;
 	}
 
 	/// <summary>
@@ -173,7 +173,7 @@ public class AudioManager : Manager {
 	/// <param name="parent">The Transform to parent the end audio type to</param>
 	public void EndSound(Audio initial, Audio loop, Audio end, Transform parent) {
 		// Only the first matching source is handled and the end sound plays once. If the initial
-		// is still playing it is only flagged stopped, presumably so the loop is not started.
+		// is still playing it is only flagged stopped, so the loop is not started.
 		foreach(AudioSourceScript audiosource in playingSounds) {
 			if(audiosource.playingAudio == initial) {
 				audiosource.stopped = true;
@@ -322,8 +322,13 @@ public class AudioManager : Manager {
 		}
 	}
 
-	//Fading out the audio by a volume change amount; currently has no effect
+	//Fading out the audio by a volume change amount, under the parent of each source of that type
 	public void FadeOutAudio(float fadeTime, float volumeChange, Audio audio) {
+		foreach(AudioSourceScript audioSource in (audio == Audio.MenuMusic ? playingMusic : playingSounds)) {
+			if(audioSource.playingAudio == audio) {
+				managers.coroutineManager.StartCoroutine(managers.coroutineManager.FadeOutAudioChildren(fadeTime, volumeChange, audioSource.transform.parent));
+			}
+		}
 	}
 
 	//Fades the audio out and stops it, with the audio type and how long to wait before stopping

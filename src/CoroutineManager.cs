@@ -141,11 +141,11 @@ public class CoroutineManager : MonoBehaviour {
 
 	public IEnumerator LoopAfterInitial(AudioSourceScript audioSource, AudioManager.Audio loop, Transform parent){
 		// Waits for the intro clip to stop, then starts the loop clip on the same parent if the
-		// parent still exists.
+		// parent still exists. An intro flagged stopped by EndSound ends here, with no loop.
 		while (audioSource){
 			if (audioSource.stopped){
 				Destroy(audioSource);
-				yield return true;
+				yield break;
 			}
 			yield return new WaitForEndOfFrame();
 		}
