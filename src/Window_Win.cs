@@ -65,6 +65,18 @@ public class Window_Win : Animating_Window
         return false;
     }
 
+    // Next Level is not drawn on the last level, so there it must not take the selection (a
+    // press of it would fire on the next win).
+    public override void Open(bool overrideDelay)
+    {
+        base.Open(overrideDelay);
+        if (Application.loadedLevel >= Application.levelCount - 1)
+        {
+            nextLevelButton.SetIsEnabled(false);
+            managers.guiManager.SelectInitialElement();
+        }
+    }
+
     public override void Draw()
     {
         //----------------- Title Window ---------------- //

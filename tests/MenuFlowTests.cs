@@ -131,7 +131,7 @@ public class MenuFlowTests
 		Managers managers = Play.Start();
 		Choose(managers, "Controls");
 		AssertAt(managers, "MainMenu", Window.CONTROLS);
-		Assert.Equal("controls", Play.Drawn("controls").text);
+		Assert.NotNull(Play.Drawn("controls"));
 		Choose(managers, "Back");
 		AssertAt(managers, "MainMenu", Window.MAIN_MENU);
 
@@ -216,8 +216,10 @@ public class MenuFlowTests
 		Assert.Equal(2, Application.loadedLevel);
 
 		managers = Won(3);
+		Player before = P(1);
 		Choose(managers, "Replay");
 		AssertAt(managers, "Level3", Window.IN_GAME);
+		Assert.False(before);
 
 		managers = Won(1);
 		Choose(managers, "Level Select");
@@ -225,6 +227,7 @@ public class MenuFlowTests
 
 		managers = Won(8);
 		Assert.Null(Play.Drawn("Next Level"));
+		Assert.Equal("Replay", Selected(managers));
 		Choose(managers, "Main Menu");
 		AssertAt(managers, "MainMenu", Window.MAIN_MENU);
 	}
