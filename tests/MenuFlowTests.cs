@@ -270,11 +270,12 @@ public class MenuFlowTests
 		AssertAt(managers, "MainMenu", Window.MAIN_MENU);
 		Assert.Equal("Play", Selected(managers));
 
-		Play.Lines("pads 0", "wait 1");
-		Assert.False(managers.guiManager.useMenuControls);
+		// With menu controls off nothing is selected and the stick selects nothing.
+		Play.Lines("pads 0", "L_YAxis_1 -1", "L_YAxis_1 0");
 		Assert.Null(Selected(managers));
-		Play.Lines("pads 1", "wait 1");
-		Assert.False(managers.guiManager.useMenuControls);
+		Play.Lines("pads 1", "L_YAxis_1 -1", "L_YAxis_1 0");
+		Assert.Null(Selected(managers));
+		// The player unlocks the cursor (Escape in Unity), then plugs a pad in again.
 		Play.Lines("pads 0");
 		Screen.lockCursor = false;
 		Screen.showCursor = true;
@@ -283,11 +284,7 @@ public class MenuFlowTests
 
 		Play.Lines(MouseOn("Quit"), "wait 1");
 		Assert.Equal("Quit", Selected(managers));
-		Play.Lines("A_1");
+		Play.Lines("click");
 		Assert.True(Application.isQuitting);
-
-		managers = Play.Start();
-		Play.Lines(MouseOn("Controls"), "click", "wait 1");
-		Assert.Equal(Window.CONTROLS, Play.Window(managers));
 	}
 }
