@@ -102,4 +102,127 @@ public class EffectsGuiTests
 			Assert.Equal(stopped, moved.position);
 		}
 	}
+
+	[Fact]
+	public void FadeTimedDestructionAndFocusTriggerRunOutOrLatchOnTime()
+	{
+		Play.Start();
+		GameObject faded = new GameObject("faded");
+		Renderer look = faded.AddComponent<Renderer>();
+		faded.AddComponent<AlphaFade>().speed = 2;
+		GameObject timed = Place<TimedDestruction>(t => t.cooldownLength = 0.5f).gameObject;
+		GameObject kept = Place<TimedDestruction>(t => t.cooldownLength = 0).gameObject;
+		List<float> alphas = Track(29, () => look.material.color.a);
+		Assert.Equal(1 / 30f, alphas[0], 3);
+		Assert.True(alphas.Zip(alphas.Skip(1), (a, b) => a < b).All(up => up) && alphas.Last() < 1);
+		Assert.True(timed);
+		Host.Frames(3);
+		Assert.True(look.material.color.a >= 1 && faded.GetComponent<AlphaFade>() == null && faded);
+		Assert.False(timed);
+		Host.Frames(120);
+		Assert.True(kept);
+
+		Camera eye = Place<Camera>(c => { });
+		PlayerFocusTrigger trigger = Place<PlayerFocusTrigger>(t => { t.playerCamera = eye; t.lookHoldTime = 0.5f; }, new Vector3(1, 0, 10));
+		Host.Frames(20);
+		Assert.True(trigger.GetIsPlayerLooking() && !trigger.GetPlayerLooked());
+		eye.transform.rotation = Quaternion.Euler(0, 90, 0);
+		Host.Frame();
+		Assert.False(trigger.GetIsPlayerLooking());
+		eye.transform.rotation = Quaternion.identity;
+		Host.Frames(20);
+		Assert.False(trigger.GetPlayerLooked());
+		Host.Frames(11);
+		Assert.True(trigger.GetPlayerLooked());
+		eye.transform.rotation = Quaternion.Euler(0, 90, 0);
+		Host.Frame();
+		Assert.True(trigger.GetPlayerLooked() && trigger.GetIsPlayerLooking());
+	}
+
+	[Fact]
+	public void ListenerFollowsBothPlayersAndAnimatorsTakeTheirParameters()
+	{
+		Managers managers = Play.Start();
+		Play.ToLevel(1);
+		SSAudioListener listener = Place<SSAudioListener>(l => { });
+		Player one = managers.playerManager.player1, two = managers.playerManager.player2;
+		two.transform.position += new Vector3(0, 4, 6);
+		Host.Frame();
+		Near((one.playerCamera.transform.position + two.playerCamera.transform.position) / 2, listener.transform.position, 0.001f);
+
+		Player_AnimationControl mood = one.GetComponentInChildren<Player_AnimationControl>();
+		Animator moodAnimator = mood.GetComponent<Animator>();
+		mood.BeHappy();
+		Assert.True(moodAnimator.GetBool("isHappy") && !moodAnimator.GetBool("isScared") && mood.IsHappy());
+		mood.BeScared();
+		Assert.True(!moodAnimator.GetBool("isHappy") && moodAnimator.GetBool("isScared") && mood.IsScared() && !mood.IsHappy());
+		mood.BeNeutral();
+		Assert.False(moodAnimator.GetBool("isHappy") || moodAnimator.GetBool("isScared") || mood.IsScared());
+
+		Animator animator = Place<Animator>(a => { });
+		PickupAnimControl pickup = animator.gameObject.AddComponent<PickupAnimControl>();
+		pickup.SetReady();
+		Assert.True(animator.GetBool("Ready") && pickup.GetReadiness());
+		pickup.SetReady();
+		Assert.False(animator.GetBool("Ready") || pickup.GetReadiness());
+		pickup.SetUse(true);
+		Assert.True(animator.GetBool("InUse") && pickup.GetUse());
+		animator.SetFloat("Fire", 1);
+		animator.SetFloat("Fire2", 0.99f);
+		Assert.False(pickup.GetFireEvent());
+		pickup.hasEvent = true;
+		Assert.True(pickup.GetFireEvent() && !pickup.GetFire2Event());
+		animator.SetFloat("Fire2", 2);
+		Assert.True(pickup.GetFire2Event());
+	}
+
+	[Fact]
+	public void ScreenCopyFollowsDeferredTargetAndMeshCopiesAreNew()
+	{
+		Play.Start();
+		StringWriter log = new StringWriter();
+		TextWriter console = Console.Error;
+		Console.SetError(log);
+		try
+		{
+			Camera camera = Place<Camera>(c => c.actualRenderingPath = RenderingPath.DeferredLighting);
+			camera.gameObject.AddComponent<CopyToScreenRT>();
+			RenderTexture screen = new RenderTexture(), src = new RenderTexture { contents = "image" }, dest = new RenderTexture();
+			foreach (RenderTextureFormat format in new[] { RenderTextureFormat.ARGB32, RenderTextureFormat.ARGBHalf })
+			{
+				screen.format = format;
+				RenderTexture.active = screen;
+				camera.gameObject.SendMessage("OnPreRender");
+				RenderTexture.active = src;
+				camera.gameObject.SendMessage("OnRenderImage", new object[] { src, dest });
+				Assert.Equal(src.contents, dest.contents);
+				src.contents = "next";
+			}
+			Assert.Equal("image", screen.contents);
+			Assert.Contains("Warning: Cant resolve texture, because of different formats!", log.ToString());
+
+			camera.actualRenderingPath = RenderingPath.Forward;
+			screen.format = RenderTextureFormat.ARGB32;
+			RenderTexture.active = screen;
+			camera.gameObject.SendMessage("OnPreRender");
+			src.contents = "last";
+			camera.gameObject.SendMessage("OnRenderImage", new object[] { src, dest });
+			Assert.Equal("last", dest.contents);
+			Assert.Equal("image", screen.contents);
+
+			Mesh original = new Mesh { vertices = new[] { Vector3.zero, Vector3.up, Vector3.right }, triangles = new[] { 0, 1, 2 } };
+			StaticObjectMesh holder = Place<StaticObjectMesh>(h => h.originalMesh = original);
+			Mesh first = holder.GetOriginalMesh(), second = holder.GetOriginalMesh();
+			Assert.NotSame(first, second);
+			Assert.Equal(original.vertices, second.vertices);
+			Assert.Equal(new[] { 0, 1, 2 }, first.triangles);
+			holder.originalMesh = null;
+			Assert.Null(holder.GetOriginalMesh());
+			Assert.Contains("Error: StaticObjectMesh on StaticObjectMesh (GameObject) has no originalMesh assigned!", log.ToString());
+		}
+		finally
+		{
+			Console.SetError(console);
+		}
+	}
 }
