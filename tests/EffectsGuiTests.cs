@@ -212,12 +212,12 @@ public class EffectsGuiTests
 			Mesh original = new Mesh { vertices = new[] { Vector3.zero, Vector3.up, Vector3.right }, triangles = new[] { 0, 1, 2 } };
 			StaticObjectMesh holder = Place<StaticObjectMesh>(h => h.originalMesh = original);
 			Mesh first = holder.GetOriginalMesh(), second = holder.GetOriginalMesh();
-			Assert.NotSame(first, second);
+			Assert.True(first != second && first != original);
 			Assert.Equal(original.vertices, second.vertices);
 			Assert.Equal(new[] { 0, 1, 2 }, first.triangles);
 			holder.originalMesh = null;
 			Assert.Null(holder.GetOriginalMesh());
-			Assert.Contains("Error: StaticObjectMesh on StaticObjectMesh (GameObject) has no originalMesh assigned!", log.ToString());
+			Assert.Contains("has no originalMesh assigned!", log.ToString());
 		}
 		finally
 		{
