@@ -53,6 +53,15 @@ public class LevelPlayTests
 		return go;
 	}
 
+	// A platform moving 2 up from (0,1,10).
+	static MovingPlatform Platform()
+	{
+		MovingPlatform platform = new GameObject("Platform").AddComponent<MovingPlatform>();
+		platform.transform.position = new Vector3(0, 1, 10);
+		platform.endPosition = new Vector3(0, 3, 10);
+		return platform;
+	}
+
 	static Player_AnimationControl Mood(Player player)
 	{
 		return player.GetComponentInChildren<Player_AnimationControl>();
@@ -133,6 +142,131 @@ public class LevelPlayTests
 		Play.Lines("wait 1");
 		Assert.False(Mood(one).IsScared());
 		Assert.True(Mood(two).IsScared());
+		NoErrors();
+	}
+
+	[Fact]
+	public void ObjectIsPickedUpSnappedDroppedInEachFormAndThrown()
+	{
+		Managers managers = Level(out Player one, out Player two);
+		CubeSphere shape = Shape(new Vector3(-2, 2.3f, 2));
+		Rigidbody body = shape.rigidbody;
+		Play.Lines("wait 1", "X_1");
+		Assert.Same(one.objectSnapPoint.transform, shape.transform.parent);
+		Assert.True(body.isKinematic && !body.useGravity);
+		Assert.False(shape.cube.collider.enabled || shape.sphere.collider.enabled);
+		Assert.True(managers.audioManager.isPlayingAudio(AudioManager.Audio.PickUp, shape.transform));
+		Play.Lines("wait 30");
+		Assert.InRange(Vector3.Distance(one.objectSnapPoint.transform.localPosition, shape.transform.localPosition), 0f, 0.1f);
+
+		Play.Lines("X_1");
+		Assert.Null(shape.transform.parent);
+		Assert.Null(one.possessedObject);
+		Assert.True(!body.isKinematic && body.useGravity);
+		Assert.True(shape.cube.collider.enabled && !shape.sphere.collider.enabled);
+		Assert.Equal(ObjectType.CUBE, shape.objectType);
+
+		shape.transform.position = new Vector3(2, 2.3f, 2);
+		Play.Lines("wait 1", "X_2", "X_2");
+		Assert.True(!shape.cube.collider.enabled && shape.sphere.collider.enabled);
+		Assert.Equal(ObjectType.SPHERE, shape.objectType);
+
+		Play.Lines("R_YAxis_2 -1", "R_YAxis_2 0", "X_2", "Triggers_2 -1", "Triggers_2 0");
+		Assert.Null(shape.transform.parent);
+		Assert.Null(two.possessedObject);
+		Assert.True(!body.isKinematic && body.useGravity);
+		Near(two.playerCamera.transform.forward * 5, body.velocity);
+		NoErrors();
+	}
+
+	[Fact]
+	public void KeyholePlaysItsAnimationsForItsShapeOnly()
+	{
+		Level(out Player one, out Player two);
+		CubeSphere shape = Shape(new Vector3(2, 2.3f, 2));
+		Keyhole keyhole = new GameObject("Keyhole").AddComponent<Keyhole>();
+		keyhole.keyholeShape = ObjectType.CUBE;
+		Animation door = new GameObject("Door").AddComponent<Animation>();
+		keyhole.animateObjects.Add(door);
+		Play.Lines("wait 1", "X_2", "X_2");
+		keyhole.gameObject.SendMessage("OnTriggerEnter", shape.sphere.collider);
+		Assert.Empty(door.played);
+
+		shape.transform.position = new Vector3(-2, 2.3f, 2);
+		Play.Lines("wait 1", "X_1", "X_1");
+		keyhole.gameObject.SendMessage("OnTriggerEnter", shape.cube.collider);
+		Assert.Equal(new[] { "default" }, door.played);
+		NoErrors();
+	}
+
+	[Fact]
+	public void PressurePlateFiresOnceForADroppedObjectOfItsType()
+	{
+		Managers managers = Level(out Player one, out Player two);
+		CubeSphere shape = Shape(new Vector3(2, 2.3f, 2));
+		GameObject go = new GameObject("Plate");
+		Animation down = go.AddComponent<Animation>();
+		PressurePlate plate = go.AddComponent<PressurePlate>();
+		plate.buttonType = ObjectType.CUBE;
+		Animation door = new GameObject("Door").AddComponent<Animation>();
+		plate.animateObjects.Add(door);
+		MovingPlatform platform = new GameObject("Platform").AddComponent<MovingPlatform>();
+		platform.endPosition = new Vector3(0, 3, 0);
+		plate.movingPlatforms.Add(platform);
+		GameObject bridge = new GameObject("Bridge");
+		bridge.SetActive(false);
+		plate.staticPlatforms.Add(bridge);
+		Collision hit = new Collision { collider = shape.cube.collider };
+
+		Play.Lines("wait 1", "X_2", "X_2");
+		go.SendMessage("OnCollisionEnter", hit);
+		Assert.Empty(down.played);
+
+		shape.transform.position = new Vector3(-2, 2.3f, 2);
+		Play.Lines("wait 1", "X_1", "X_1", "X_1");
+		go.SendMessage("OnCollisionEnter", hit);
+		Assert.Empty(down.played);
+		Play.Lines("X_1");
+		go.SendMessage("OnCollisionEnter", hit);
+		go.SendMessage("OnCollisionEnter", hit);
+		Assert.True(managers.audioManager.isPlayingAudio(AudioManager.Audio.Button, go.transform));
+		Assert.Equal(new[] { "Down" }, down.played);
+		Assert.Equal(new[] { "default" }, door.played);
+		Assert.True(bridge.activeSelf);
+		Play.Lines("wait 1");
+		Assert.True(platform.transform.position.y > 0);
+		NoErrors();
+	}
+
+	[Fact]
+	public void MovingPlatformCarriesItsObjectsToItsEndAndLoops()
+	{
+		Managers managers = Level(out Player one, out Player two);
+		MovingPlatform platform = Platform(), looping = Platform();
+		looping.loop = true;
+		GameObject crate = Child("Crate", platform.transform);
+		crate.transform.localPosition = new Vector3(0, 1, 0);
+		Rigidbody body = crate.AddComponent<Rigidbody>();
+		platform.restingObjects.Add(crate);
+		Play.Lines("wait 1");
+		platform.Activate();
+		looping.Activate();
+		crate.transform.localPosition = new Vector3(1, 1, 0);
+		Play.Lines("wait 1");
+		Assert.True(managers.audioManager.isPlayingAudio(AudioManager.Audio.StonePlatform, platform.transform));
+		Assert.True(platform.transform.position.y > 1);
+		Assert.Equal(new Vector3(0, 1, 0), crate.transform.localPosition);
+		Assert.True(body.isKinematic && !body.useGravity);
+
+		Play.Lines("wait 60");
+		Assert.InRange(platform.transform.position.y, 2.9f, 3f);
+		Assert.False(managers.audioManager.isPlayingAudio(AudioManager.Audio.StonePlatform, platform.transform));
+		Assert.True(!body.isKinematic && body.useGravity);
+		Play.Lines("wait 300");
+		Assert.InRange(platform.transform.position.y, 2.9f, 3f);
+		Assert.InRange(looping.transform.position.y, 2.8f, 3f);
+		Play.Lines("wait 340");
+		Assert.InRange(looping.transform.position.y, 1f, 1.2f);
 		NoErrors();
 	}
 }
