@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -5,25 +6,29 @@ using Object = UnityEngine.Object;
 
 // Play in Level1, loaded from the level select; the host delivers physics messages through
 // SendMessage, as Unity's physics would.
-public class LevelPlayTests
+public class LevelPlayTests : IDisposable
 {
-	static StringWriter errors;
+	// What the host logs (script exceptions included) while a test runs.
+	readonly StringWriter log = new StringWriter();
+	readonly TextWriter stderr = Console.Error;
 
-	// Level1 with both players found by PlayerManager; script errors the host logs are collected.
+	public LevelPlayTests() { Console.SetError(log); }
+
+	public void Dispose() { Console.SetError(stderr); }
+
+	// Level1 loaded from the level select, PlayerManager holding both players.
 	static Managers Level(out Player one, out Player two)
 	{
 		Managers managers = Play.Start();
 		Play.ToLevel(1);
-		errors = new StringWriter();
-		System.Console.SetError(errors);
 		one = managers.playerManager.player1;
 		two = managers.playerManager.player2;
 		return managers;
 	}
 
-	static void NoErrors()
+	void NoErrors()
 	{
-		Assert.DoesNotContain("Error", errors.ToString());
+		Assert.DoesNotContain("Error", log.ToString());
 	}
 
 	static void Near(Vector3 expected, Vector3 actual)
@@ -72,6 +77,7 @@ public class LevelPlayTests
 	{
 		Managers managers = Level(out Player one, out Player two);
 
+		// Half a push for 1 s: a quarter of the motor's 6 units/s.
 		Play.Lines("L_YAxis_1 0.5", "wait 59", "L_YAxis_1 0");
 		Near(new Vector3(-2, 1.5f, 1.5f), one.transform.position);
 
@@ -82,6 +88,7 @@ public class LevelPlayTests
 		Assert.Same(one.transform, label.target);
 		Assert.Same(two.playerCamera, label.cameraToUse);
 
+		// A full push turns 130 degrees/s; the happy face lasts 1 s.
 		Play.Lines("R_XAxis_1 1", "wait 55");
 		Assert.True(Mood(one).IsHappy());
 		Play.Lines("wait 4", "R_XAxis_1 0");
@@ -91,6 +98,7 @@ public class LevelPlayTests
 		Near(start + Quaternion.Euler(0, 130, 0) * Vector3.forward, one.transform.position);
 		Near(two.playerCamera.WorldToViewportPoint(one.transform.position), label.transform.position);
 
+		// The pitch stops within 30 degrees of straight down, then of straight up.
 		Play.Lines("R_YAxis_1 1", "wait 60");
 		Assert.InRange(Vector3.Angle(one.playerCamera.transform.forward, Vector3.down), 27f, 30f);
 		Play.Lines("R_YAxis_1 -1", "wait 120", "R_YAxis_1 0");
@@ -111,6 +119,10 @@ public class LevelPlayTests
 		Near(start + Quaternion.Euler(0, 130, 0) * Vector3.forward * 1.2f, one.transform.position);
 		Assert.Equal(new Vector3(2, 1.5f, 0), two.transform.position);
 		Assert.Equal(1, two.chirpBurstPrefab.playCount);
+
+		Application.LoadLevel("Level2");
+		Play.Lines("wait 2");
+		Assert.Same(GameObject.Find("Player 2").GetComponent<Player>(), managers.playerManager.player2);
 		NoErrors();
 	}
 
@@ -149,8 +161,11 @@ public class LevelPlayTests
 	public void ObjectIsPickedUpSnappedDroppedInEachFormAndThrown()
 	{
 		Managers managers = Level(out Player one, out Player two);
-		CubeSphere shape = Shape(new Vector3(-2, 2.3f, 2));
+		CubeSphere shape = Shape(new Vector3(-2, 2.3f, 4.5f));
 		Rigidbody body = shape.rigidbody;
+		Play.Lines("wait 1", "X_1");
+		Assert.Null(shape.transform.parent);
+		shape.transform.position = new Vector3(-2, 2.3f, 2);
 		Play.Lines("wait 1", "X_1");
 		Assert.Same(one.objectSnapPoint.transform, shape.transform.parent);
 		Assert.True(body.isKinematic && !body.useGravity);
@@ -210,8 +225,7 @@ public class LevelPlayTests
 		plate.buttonType = ObjectType.CUBE;
 		Animation door = new GameObject("Door").AddComponent<Animation>();
 		plate.animateObjects.Add(door);
-		MovingPlatform platform = new GameObject("Platform").AddComponent<MovingPlatform>();
-		platform.endPosition = new Vector3(0, 3, 0);
+		MovingPlatform platform = Platform();
 		plate.movingPlatforms.Add(platform);
 		GameObject bridge = new GameObject("Bridge");
 		bridge.SetActive(false);
@@ -234,7 +248,7 @@ public class LevelPlayTests
 		Assert.Equal(new[] { "default" }, door.played);
 		Assert.True(bridge.activeSelf);
 		Play.Lines("wait 1");
-		Assert.True(platform.transform.position.y > 0);
+		Assert.True(platform.transform.position.y > 1);
 		NoErrors();
 	}
 
@@ -262,11 +276,70 @@ public class LevelPlayTests
 		Assert.InRange(platform.transform.position.y, 2.9f, 3f);
 		Assert.False(managers.audioManager.isPlayingAudio(AudioManager.Audio.StonePlatform, platform.transform));
 		Assert.True(!body.isKinematic && body.useGravity);
+		// The looping one takes about 360 frames each way.
 		Play.Lines("wait 300");
 		Assert.InRange(platform.transform.position.y, 2.9f, 3f);
 		Assert.InRange(looping.transform.position.y, 2.8f, 3f);
 		Play.Lines("wait 340");
 		Assert.InRange(looping.transform.position.y, 1f, 1.2f);
+		NoErrors();
+	}
+
+	[Fact]
+	public void LevelEndOpensWinOnlyWithBothPlayersInside()
+	{
+		Managers managers = Level(out Player one, out Player two);
+		GameObject end = new GameObject("LevelEnd");
+		end.AddComponent<LevelEnd>();
+		Play.Lines("wait 1");
+		end.SendMessage("OnTriggerEnter", one.collider);
+		end.SendMessage("OnTriggerEnter", one.collider);
+		end.SendMessage("OnTriggerExit", one.collider);
+		end.SendMessage("OnTriggerEnter", two.collider);
+		Play.Lines("wait 1");
+		Assert.Equal(Animating_Window.WindowType.IN_GAME, Play.Window(managers));
+		end.SendMessage("OnTriggerEnter", one.collider);
+		Play.Lines("wait 1");
+		Assert.Equal(Animating_Window.WindowType.WIN, Play.Window(managers));
+		Assert.Equal(1, one.chirpBurstPrefab.playCount);
+		Assert.Equal(1, two.chirpBurstPrefab.playCount);
+		NoErrors();
+	}
+
+	[Fact]
+	public void RespawnerReturnsPlayersAndObjectsAndUntunnelerLiftsThem()
+	{
+		Managers managers = Level(out Player one, out Player two);
+		CubeSphere shape = Shape(new Vector3(-2, 2.3f, 2));
+		one.gameObject.AddComponent<RespawningObject>();
+		GameObject respawner = new GameObject("Respawner");
+		respawner.AddComponent<Respawner>();
+		Play.Lines("wait 1", "X_1", "R_XAxis_1 1", "L_YAxis_1 1", "wait 10", "R_XAxis_1 0", "L_YAxis_1 0");
+		Assert.Same(shape, one.possessedObject);
+		respawner.SendMessage("OnTriggerEnter", one.collider);
+		Assert.Equal(new Vector3(-2, 1.5f, 0), one.transform.position);
+		Assert.True(one.transform.rotation == Quaternion.identity);
+		Assert.Equal(2, managers.livesRemaining);
+		Assert.Equal(1, one.chirpBurstPrefab.playCount);
+		Assert.Null(one.possessedObject);
+		Assert.Null(shape.transform.parent);
+		Assert.Equal(new Vector3(-2, 2.3f, 2), shape.transform.position);
+
+		shape.transform.position = new Vector3(5, 5, 5);
+		respawner.SendMessage("OnTriggerEnter", shape.cube.collider);
+		Assert.Equal(new Vector3(-2, 2.3f, 2), shape.transform.position);
+		GameObject untunneler = new GameObject("Untunneler");
+		untunneler.AddComponent<Untunneler>();
+		untunneler.SendMessage("OnTriggerEnter", shape.sphere.collider);
+		Near(new Vector3(-2, 2.5f, 2), shape.transform.position);
+
+		respawner.SendMessage("OnTriggerEnter", one.collider);
+		respawner.SendMessage("OnTriggerEnter", one.collider);
+		Assert.False(managers.gameplayManager.GetIsPaused());
+		respawner.SendMessage("OnTriggerEnter", one.collider);
+		Play.Lines("wait 1");
+		Assert.True(managers.gameplayManager.GetIsPaused());
+		Assert.Equal(Animating_Window.WindowType.LOSE, Play.Window(managers));
 		NoErrors();
 	}
 }
