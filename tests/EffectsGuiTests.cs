@@ -52,11 +52,6 @@ public class EffectsGuiTests
 		Assert.True(Quaternion.Angle(expected, actual) < 0.5f, expected.eulerAngles + " != " + actual.eulerAngles);
 	}
 
-	static void Near(Vector3 expected, Vector3 actual, float within)
-	{
-		Assert.True(Vector3.Distance(expected, actual) < within, expected + " != " + actual);
-	}
-
 	[Fact]
 	public void MotionEffectsTurnSwingBobAndMoveToTheirTargets()
 	{
@@ -67,7 +62,7 @@ public class EffectsGuiTests
 		Host.Frames(60);
 		Near(Quaternion.AngleAxis(90, Vector3.forward) * Quaternion.Euler(0, 90, 0), spin.transform.rotation);
 		Near(Quaternion.Euler(0, 90, 0), around.transform.rotation);
-		Near(new Vector3(3, 0, 0), around.transform.position, 0.001f);
+		Play.Near(new Vector3(3, 0, 0), around.transform.position, 0.001f);
 
 		RotatePingPong swing = Place<RotatePingPong>(r => { r.speed = 6; r.eulerAngleOffset = new Vector3(0, 90, 0); });
 		SwingsBetween(0, 90, Track(300, () => Quaternion.Angle(Quaternion.identity, swing.transform.localRotation)));
@@ -94,7 +89,7 @@ public class EffectsGuiTests
 		{
 			way.StartAnimating(target == end ? 1 : -1);
 			Host.Frames(200);
-			Near(target.position, moved.position, 0.1f);
+			Play.Near(target.position, moved.position, 0.1f);
 			Near(target.rotation, moved.rotation);
 			Vector3 stopped = moved.position;
 			Host.Frame();
@@ -147,7 +142,7 @@ public class EffectsGuiTests
 		Player one = managers.playerManager.player1, two = managers.playerManager.player2;
 		two.transform.position += new Vector3(0, 4, 6);
 		Host.Frame();
-		Near((one.playerCamera.transform.position + two.playerCamera.transform.position) / 2, listener.transform.position, 0.001f);
+		Play.Near((one.playerCamera.transform.position + two.playerCamera.transform.position) / 2, listener.transform.position, 0.001f);
 
 		Player_AnimationControl mood = one.GetComponentInChildren<Player_AnimationControl>();
 		Animator moodAnimator = mood.GetComponent<Animator>();

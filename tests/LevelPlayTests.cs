@@ -31,11 +31,6 @@ public class LevelPlayTests : IDisposable
 		Assert.DoesNotContain("Error", log.ToString());
 	}
 
-	static void Near(Vector3 expected, Vector3 actual)
-	{
-		Assert.True(Vector3.Distance(expected, actual) < 0.01f, expected + " != " + actual);
-	}
-
 	// An interactive CubeSphere with a cube child and a sphere child, each with a collider.
 	static CubeSphere Shape(Vector3 position)
 	{
@@ -79,7 +74,7 @@ public class LevelPlayTests : IDisposable
 
 		// Half a push for 1 s: a quarter of the motor's 6 units/s.
 		Play.Lines("L_YAxis_1 0.5", "wait 59", "L_YAxis_1 0");
-		Near(new Vector3(-2, 1.5f, 1.5f), one.transform.position);
+		Play.Near(new Vector3(-2, 1.5f, 1.5f), one.transform.position);
 
 		Play.Lines("Y_1");
 		Assert.True(managers.audioManager.isPlayingAudio(AudioManager.Audio.Signal1, managers.transform));
@@ -95,8 +90,8 @@ public class LevelPlayTests : IDisposable
 		Assert.False(Mood(one).IsHappy());
 		Vector3 start = one.transform.position;
 		Play.Lines("L_YAxis_1 1", "wait 9", "L_YAxis_1 0");
-		Near(start + Quaternion.Euler(0, 130, 0) * Vector3.forward, one.transform.position);
-		Near(two.playerCamera.WorldToViewportPoint(one.transform.position), label.transform.position);
+		Play.Near(start + Quaternion.Euler(0, 130, 0) * Vector3.forward, one.transform.position);
+		Play.Near(two.playerCamera.WorldToViewportPoint(one.transform.position), label.transform.position);
 
 		// The pitch stops within 30 degrees of straight down, then of straight up.
 		Play.Lines("R_YAxis_1 1", "wait 60");
@@ -116,7 +111,7 @@ public class LevelPlayTests : IDisposable
 
 		managers.playerManager.SwapControllers();
 		Play.Lines("L_YAxis_2 1", "Y_1", "L_YAxis_2 0");
-		Near(start + Quaternion.Euler(0, 130, 0) * Vector3.forward * 1.2f, one.transform.position);
+		Play.Near(start + Quaternion.Euler(0, 130, 0) * Vector3.forward * 1.2f, one.transform.position);
 		Assert.Equal(new Vector3(2, 1.5f, 0), two.transform.position);
 		Assert.Equal(1, two.chirpBurstPrefab.playCount);
 
@@ -190,7 +185,7 @@ public class LevelPlayTests : IDisposable
 		Assert.Null(shape.transform.parent);
 		Assert.Null(two.possessedObject);
 		Assert.True(!body.isKinematic && body.useGravity);
-		Near(two.playerCamera.transform.forward * 5, body.velocity);
+		Play.Near(two.playerCamera.transform.forward * 5, body.velocity);
 		NoErrors();
 	}
 
@@ -331,7 +326,7 @@ public class LevelPlayTests : IDisposable
 		GameObject untunneler = new GameObject("Untunneler");
 		untunneler.AddComponent<Untunneler>();
 		untunneler.SendMessage("OnTriggerEnter", shape.sphere.collider);
-		Near(new Vector3(-2, 2.5f, 2), shape.transform.position);
+		Play.Near(new Vector3(-2, 2.5f, 2), shape.transform.position);
 
 		respawner.SendMessage("OnTriggerEnter", one.collider);
 		respawner.SendMessage("OnTriggerEnter", one.collider);

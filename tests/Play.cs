@@ -38,4 +38,9 @@ public static class Play
 		for (int i = 1; i < level; i++) Lines("L_YAxis_1 -1", "L_YAxis_1 0");
 		Lines("A_1", "wait 1");
 	}
+
+	public static void Near(Vector3 expected, Vector3 actual, float within = 0.01f)
+	{
+		Xunit.Assert.True(Vector3.Distance(expected, actual) < within, expected + " != " + actual);
+	}
 }
