@@ -55,7 +55,6 @@ namespace UnityEngine
     {
         public Collider collider { get; internal set; }
         public float distance { get; internal set; }
-        public Vector3 point { get; internal set; }
     }
 
     public static class Physics
@@ -73,7 +72,7 @@ namespace UnityEngine
                 if (Hit(ray, c, out d) && d <= distance && d < best)
                 {
                     best = d;
-                    hitInfo = new RaycastHit { collider = c, distance = d, point = ray.GetPoint(d) };
+                    hitInfo = new RaycastHit { collider = c, distance = d };
                 }
             }
             return hitInfo.collider != null;

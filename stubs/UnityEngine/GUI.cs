@@ -89,7 +89,6 @@ namespace UnityEngine
     public class GUIStyle
     {
         public string name = "";
-        public GUIStyle() { }
         public GUIStyle(string name) { this.name = name; }
     }
 
