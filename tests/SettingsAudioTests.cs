@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 using A = AudioManager.Audio;
 
 public class SettingsAudioTests
@@ -183,6 +184,27 @@ public class SettingsAudioTests
 		Assert.InRange(times[0], 0.49f, 0.52f);
 		Assert.InRange(times[1] - times[0], 0.99f, 2.02f);
 		Assert.InRange(times[2] - times[1], 0.99f, 2.02f);
+	}
+
+	[Fact]
+	public void AudioSourceScriptPlayFormsSetTheirVolumeAndLifetime()
+	{
+		Managers managers = Play.Start();
+		managers.settingsManager.musicVolume = 0.5f;
+		managers.settingsManager.soundEffectVolume = 0.8f;
+		AudioClip clip = managers.resourceManager.drop;
+		AudioSourceScript[] s = new AudioSourceScript[4];
+		for (int i = 0; i < s.Length; i++) s[i] = (AudioSourceScript)Object.Instantiate(managers.resourceManager.audioSourcePrefab);
+		s[0].playMusic(clip, true);
+		s[1].playSound(clip, 0.4f);
+		s[2].playSound(clip, 0.4f, false);
+		s[3].playSound(clip, true, 0.5f);
+		Plays(s[0], clip, 0.5f);
+		Plays(s[1], clip, 0.4f);
+		Plays(s[2], clip, 0.4f);
+		Plays(s[3], clip, 0.4f);
+		Seconds(1.1f);
+		Assert.Equal(new[] { true, false, true, true }, s.Select(x => (bool)x));
 	}
 
 	// The game started again on the same PlayerPrefs file, with a MenuCamera in the MainMenu scene.
