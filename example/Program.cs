@@ -15,8 +15,8 @@ public static class Program
 {
 	public static void Main()
 	{
-		Host.levelLoaded += name => Console.WriteLine("== scene " + name + " loaded");
 		Scenes.Start();
+		Host.levelLoaded += name => Console.WriteLine("== scene " + name + " loaded");
 		Host.Frame();
 		Print();
 		string line;

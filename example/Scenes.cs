@@ -89,6 +89,7 @@ public static class Scenes
 		root.AddComponent<Collider>().size = new Vector3(1, 2, 1);
 		Player player = root.AddComponent<Player>();
 		root.AddComponent<CharacterMotor>();
+		root.AddComponent<RespawningObject>();
 		player.playerNumber = number;
 
 		GameObject eye = Child("Camera", root.transform, new Vector3(0, 0.8f, 0));

@@ -64,14 +64,7 @@ public class CoroutineManager : MonoBehaviour {
 		else
 			audioTypeVolume = managers.settingsManager.soundEffectVolume;
 		while (audio && audio.audio.volume > 0){
-			// The volume setting is re-read each frame, so a slider change during the fade takes
-			// effect at once.
-			audioTypeVolume = 0;
-			if (audioType == AudioManager.Audio.MenuMusic)
-				audioTypeVolume = managers.settingsManager.musicVolume;
-			else
-				audioTypeVolume = managers.settingsManager.soundEffectVolume;
-			audio.SetVolume(audio.audio.volume*audioTypeVolume - speed*Time.deltaTime);
+			audio.SetVolume(audio.audio.volume - speed*Time.deltaTime);
 			yield return new WaitForEndOfFrame();
 		}
 		// The source can be destroyed by other code mid-fade; stop without touching it.
@@ -106,7 +99,7 @@ public class CoroutineManager : MonoBehaviour {
 			if (audioSource.fadingOut){
 				yield break;
 			}
-			audioSource.SetVolume(audioSource.audio.volume*managers.settingsManager.soundEffectVolume + fadeSpeed*Time.deltaTime);
+			audioSource.SetVolume(audioSource.audio.volume + fadeSpeed*Time.deltaTime);
 			yield return new WaitForEndOfFrame();
 		}
 		if (!audioSource){
@@ -126,8 +119,8 @@ public class CoroutineManager : MonoBehaviour {
 				// targets 0.4.
 				float finalVolume = audio.audio.volume*volumeChange;
 				float speed = finalVolume/fadeTime;
-				while (audio && audio.audio.volume > finalVolume*managers.settingsManager.soundEffectVolume){
-					audio.SetVolume(audio.audio.volume*managers.settingsManager.soundEffectVolume - speed*Time.deltaTime);
+				while (audio && audio.audio.volume > finalVolume){
+					audio.SetVolume(audio.audio.volume - speed*Time.deltaTime);
 					yield return new WaitForEndOfFrame();
 				}
 				if (!audio){

@@ -18,7 +18,7 @@ public class MovingPlatform : MonoBehaviour {
 
 	void Start(){
 		managers = (Managers)FindObjectOfType(typeof(Managers));
-		startPosition = transform.position;
+		startPosition = transform.localPosition;
 		for (int x=0; x<restingObjects.Count; ++x){
 			// Local positions are stored at start so the objects can be put back at the same spot
 			// each frame.

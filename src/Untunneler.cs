@@ -5,9 +5,8 @@ public class Untunneler : MonoBehaviour
 	void OnTriggerEnter(Collider other)
 	{
 		Rigidbody objectsRigidBody = FindRigidbodyRecursively(other.gameObject);
-		// Translate defaults to local space, so the lift is 0.2 units along the body's own up
-		// axis.
-		objectsRigidBody.transform.Translate(0,0.2f,0);
+		// The lift is 0.2 units along world up, whichever way the body is turned.
+		objectsRigidBody.transform.position += Vector3.up * 0.2f;
 	}
 
 	Rigidbody FindRigidbodyRecursively(GameObject go)

@@ -1,6 +1,6 @@
 // Replacement for Unity Standard Assets' CharacterMotor, written for this stand-in: it moves its
-// transform by inputMoveDirection at a fixed speed each frame, and inputJump lifts it and lets it
-// fall back to where the jump began. No collisions. Not the original script.
+// transform by inputMoveDirection at a fixed speed each frame, and inputJump turning true lifts it
+// and lets it fall back to where the jump began. No collisions. Not the original script.
 using UnityEngine;
 
 public class CharacterMotor : MonoBehaviour {
@@ -11,12 +11,13 @@ public class CharacterMotor : MonoBehaviour {
 	const float jumpSpeed = 5f;
 	const float gravity = 20f;
 	bool jumping;
+	bool jumpHeld;
 	float jumpBase;
 	float verticalSpeed;
 
 	void Update () {
 		transform.position += inputMoveDirection * speed * Time.deltaTime;
-		if (inputJump && !jumping){
+		if (inputJump && !jumpHeld && !jumping){
 			jumping = true;
 			jumpBase = transform.position.y;
 			verticalSpeed = jumpSpeed;
@@ -31,5 +32,6 @@ public class CharacterMotor : MonoBehaviour {
 			}
 			transform.position = p;
 		}
+		jumpHeld = inputJump;
 	}
 }

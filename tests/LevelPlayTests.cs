@@ -253,6 +253,9 @@ public class LevelPlayTests : IDisposable
 		Managers managers = Level(out Player one, out Player two);
 		MovingPlatform platform = Platform(), looping = Platform();
 		looping.loop = true;
+		looping.transform.parent = new GameObject("Parent").transform;
+		looping.transform.parent.position = new Vector3(10, 0, 0);
+		looping.transform.localPosition = new Vector3(0, 1, 10);
 		GameObject crate = Child("Crate", platform.transform);
 		crate.transform.localPosition = new Vector3(0, 1, 0);
 		Rigidbody body = crate.AddComponent<Rigidbody>();
@@ -274,9 +277,10 @@ public class LevelPlayTests : IDisposable
 		// The looping one takes about 360 frames each way.
 		Play.Lines("wait 300");
 		Assert.InRange(platform.transform.position.y, 2.9f, 3f);
-		Assert.InRange(looping.transform.position.y, 2.8f, 3f);
+		Assert.InRange(looping.transform.localPosition.y, 2.8f, 3f);
 		Play.Lines("wait 340");
-		Assert.InRange(looping.transform.position.y, 1f, 1.2f);
+		Assert.InRange(looping.transform.localPosition.y, 1f, 1.2f);
+		Assert.InRange(looping.transform.localPosition.x, 0f, 0.1f);
 		NoErrors();
 	}
 
@@ -293,9 +297,13 @@ public class LevelPlayTests : IDisposable
 		end.SendMessage("OnTriggerEnter", two.collider);
 		Play.Lines("wait 1");
 		Assert.Equal(Animating_Window.WindowType.IN_GAME, Play.Window(managers));
+		Play.Lines("A_1");
 		end.SendMessage("OnTriggerEnter", one.collider);
 		Play.Lines("wait 1");
 		Assert.Equal(Animating_Window.WindowType.WIN, Play.Window(managers));
+		// The jump A started as the window opened lands and is not repeated.
+		Play.Lines("wait 45");
+		Assert.Equal(1.5f, one.transform.position.y);
 		Assert.Equal(1, one.chirpBurstPrefab.playCount);
 		Assert.Equal(1, two.chirpBurstPrefab.playCount);
 		NoErrors();
@@ -306,7 +314,6 @@ public class LevelPlayTests : IDisposable
 	{
 		Managers managers = Level(out Player one, out Player two);
 		CubeSphere shape = Shape(new Vector3(-2, 2.3f, 2));
-		one.gameObject.AddComponent<RespawningObject>();
 		GameObject respawner = new GameObject("Respawner");
 		respawner.AddComponent<Respawner>();
 		Play.Lines("wait 1", "X_1", "R_XAxis_1 1", "L_YAxis_1 1", "wait 10", "R_XAxis_1 0", "L_YAxis_1 0");
@@ -325,6 +332,7 @@ public class LevelPlayTests : IDisposable
 		Assert.Equal(new Vector3(-2, 2.3f, 2), shape.transform.position);
 		GameObject untunneler = new GameObject("Untunneler");
 		untunneler.AddComponent<Untunneler>();
+		shape.transform.rotation = Quaternion.Euler(0, 0, 180);
 		untunneler.SendMessage("OnTriggerEnter", shape.sphere.collider);
 		Play.Near(new Vector3(-2, 2.5f, 2), shape.transform.position);
 

@@ -56,7 +56,6 @@ public class MenuFlowTests
 	// Player 1 falls into a Respawner that many times; each respawn costs a life.
 	static void Fall(int times)
 	{
-		if (!P(1).GetComponent<RespawningObject>()) P(1).gameObject.AddComponent<RespawningObject>();
 		GameObject pit = new GameObject("Pit");
 		pit.AddComponent<Collider>();
 		pit.AddComponent<Respawner>();

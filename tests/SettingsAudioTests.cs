@@ -132,6 +132,7 @@ public class SettingsAudioTests
 	{
 		Managers managers = Play.Start();
 		AudioManager audio = managers.audioManager;
+		managers.settingsManager.soundEffectVolume = 0.6f;
 		Transform p = Spot(), q = Spot(), r = Spot(), s = Spot();
 		audio.PlayAudio(A.Idle1, p);
 		audio.PlayAudio(A.Idle1, q);
@@ -141,12 +142,16 @@ public class SettingsAudioTests
 		audio.FadeOutAudioStop(A.Idle1, 0.5f);
 		audio.FadeOutAudioStop(A.Idle2, 0.5f, r);
 		audio.FadeOutAudioStop(A.MenuMusic, 0.5f);
+		Seconds(0.1f);
+		Assert.InRange(faded[0].volume, 0.05f, 0.1f);
 		Seconds(1);
 		Assert.All(faded, a => Assert.Equal(0f, a.volume));
 		Assert.Equal(new[] { s }, audio.playingSounds.Select(x => x.transform.parent));
 		Assert.Empty(audio.playingMusic);
 
 		audio.FadeOutAudio(0.5f, 0.5f, A.Idle2);
+		Seconds(0.25f);
+		Assert.InRange(Source(s, A.Idle2).audio.volume, 0.2f, 0.24f);
 		Seconds(2);
 		Assert.Equal(0.15f, Source(s, A.Idle2).audio.volume, 3);
 
@@ -156,7 +161,7 @@ public class SettingsAudioTests
 		AudioSource music = Source(p, A.MenuMusic).audio, idle = Source(q, A.Idle1).audio;
 		Assert.True(music.volume < 0.8f && idle.volume < 0.4f);
 		Seconds(1);
-		Assert.Equal(new[] { 0.9f, 1f }, new[] { music.volume, idle.volume });
+		Assert.Equal(new[] { 0.9f, 0.6f }, new[] { music.volume, idle.volume });
 	}
 
 	[Fact]

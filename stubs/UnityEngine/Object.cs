@@ -305,10 +305,5 @@ namespace UnityEngine
             position = point + q * (position - point);
             rotation = q * rotation;
         }
-
-        public void Translate(float x, float y, float z)
-        {
-            position = position + rotation * new Vector3(x, y, z);
-        }
     }
 }
