@@ -58,11 +58,6 @@ public class CoroutineManager : MonoBehaviour {
 		// Speed is in volume units per second, so a full-volume source reaches zero in about
 		// fadeTime seconds.
 		float speed = 1/fadeTime;
-		float audioTypeVolume = 0;
-		if (audioType == AudioManager.Audio.MenuMusic)
-			audioTypeVolume = managers.settingsManager.musicVolume;
-		else
-			audioTypeVolume = managers.settingsManager.soundEffectVolume;
 		while (audio && audio.audio.volume > 0){
 			audio.SetVolume(audio.audio.volume - speed*Time.deltaTime);
 			yield return new WaitForEndOfFrame();
