@@ -121,8 +121,8 @@ public abstract class Animating_Element : AnimatingGUIElement
         if (this.isSelected)
         {
             // Only keyboard selection scrolls the parent; mouse selection already points at a
-            // visible element. This needs a non-null parent.
-            if (GetParentElement().GetType() == typeof(Animating_ScrollBox) && !isMouseSelection)
+            // visible element.
+            if (GetParentElement() != null && GetParentElement().GetType() == typeof(Animating_ScrollBox) && !isMouseSelection)
             {
                 Animating_ScrollBox scrollBox = GetParentElement() as Animating_ScrollBox;
                 // A 30 pixel margin is kept: a child at y 100 scrolls the box to 70 if it sits
@@ -138,7 +138,7 @@ public abstract class Animating_Element : AnimatingGUIElement
                     scrollBox.scrollPosition.y = rect.y + rect.height + 30 - scrollBox.GetRect().height;
                 }
             }
-            if (managers.guiManager.selectedElement != null)
+            if (managers.guiManager.selectedElement != null && managers.guiManager.selectedElement != this)
             {
                 // Only one element is selected at a time; the old one is cleared before this one
                 // is stored.
@@ -250,8 +250,12 @@ public abstract class Animating_Element : AnimatingGUIElement
     //Calculates the screen position based on parent elements
     private Vector2 GetRectScreenPosition(Vector2 currentRectPosition, Animating_Element currentElement)
     {
-        // Positions are summed up the parent chain until a window is reached; the parent must not
-        // be null.
+        // Positions are summed up the parent chain until a window is reached; an element with no
+        // parent is placed against the whole screen.
+        if (currentElement.GetParentElement() == null)
+        {
+            return currentRectPosition;
+        }
         if (currentElement.GetParentElement().GetType().IsSubclassOf(typeof(Animating_Window)))
         {
             return new Vector2(currentElement.GetParentElement().GetRect().x + currentRectPosition.x, currentElement.GetParentElement().GetRect().y + currentRectPosition.y);

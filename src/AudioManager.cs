@@ -70,8 +70,8 @@ public class AudioManager : Manager {
 	/// </summary>
 	/// <param name="audio">The type of audio to stop</param>
 	public void StopSound(Audio audio) {
-		// The list is not modified here. Destroyed sources stay in playingSounds as destroyed
-		// references, which later loops still visit.
+		// The list is not modified here. Each destroyed source removes itself from playingSounds
+		// in its OnDestroy.
 		foreach(AudioSourceScript audioSource in playingSounds) {
 			if(audioSource.playingAudio == audio) {
 				Object.Destroy(audioSource.gameObject);

@@ -111,9 +111,9 @@ public class CoroutineManager : MonoBehaviour {
 				AudioSourceScript audio = parent.GetChild(i).GetComponent<AudioSourceScript>();
 				audio.fadingOut = true;
 				// volumeChange is a multiplier on the current volume, e.g. 0.5 on a volume of 0.8
-				// targets 0.4.
+				// targets 0.4, reached in fadeTime.
 				float finalVolume = audio.audio.volume*volumeChange;
-				float speed = finalVolume/fadeTime;
+				float speed = (audio.audio.volume - finalVolume)/fadeTime;
 				while (audio && audio.audio.volume > finalVolume){
 					audio.SetVolume(audio.audio.volume - speed*Time.deltaTime);
 					yield return new WaitForEndOfFrame();

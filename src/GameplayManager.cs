@@ -109,9 +109,11 @@ public class GameplayManager : Manager {
 	}
 
 	/// <summary>
-	/// Unlike the one-argument form, this never changes the cursor lock or visibility.
+	/// Unlike the one-argument form, the cursor is shown and unlocked only when cursorVisible asks.
 	/// </summary>
 	public void ToggleFPSControlMode(bool fpsMode,bool cursorVisible,bool allowMenuControls){
+		Screen.lockCursor = !cursorVisible;
+		Screen.showCursor = cursorVisible;
 		if (fpsMode){
 			if (managers.playerManager.player1){
 				managers.playerManager.player1.EnableControls(true);

@@ -31,10 +31,10 @@ public class InteractiveObject : MonoBehaviour {
 	private void Update () {
 		if(pickingUp) {
 			// Lerp with a factor of deltaTime times 10 closes about 16% of the gap per frame at 60
-			// fps. Snapping ends once the gap is 0.1 units or less, and the object stays at that
-			// offset.
-			if(Vector3.Distance(transform.localPosition, player.objectSnapPoint.transform.localPosition) > 0.1f) {
-				transform.localPosition = Vector3.Lerp(transform.localPosition, player.objectSnapPoint.transform.localPosition, Time.deltaTime * 10);
+			// fps. Snapping ends once the object is 0.1 units or less from the snap point, and it
+			// stays at that offset.
+			if(Vector3.Distance(transform.localPosition, Vector3.zero) > 0.1f) {
+				transform.localPosition = Vector3.Lerp(transform.localPosition, Vector3.zero, Time.deltaTime * 10);
 			} else {
 				pickingUp = false;
 			}
@@ -47,10 +47,9 @@ public class InteractiveObject : MonoBehaviour {
 	/// <param name="player">The player picking up this object</param>
 	public virtual void PickUp(Player player) {
 		managers.audioManager.PlayAudio(AudioManager.Audio.PickUp, transform);
-		if(player){
-			// This clears possessedObject on the new holder, not on any earlier one. The check
-			// only guards against a null player before it is dereferenced below.
-			player.possessedObject = null;
+		if(this.player){
+			// An earlier holder lets go of it; the new holder's possessedObject is set by the caller.
+			this.player.possessedObject = null;
 		}
 		this.player = player;
 		// Parenting to the snap point first makes the lerp in Update work in the snap point's

@@ -34,9 +34,9 @@ public class Keyhole : MonoBehaviour {
 	/// <param name="other">The collider entering this Keyhole</param>
 	void OnTriggerEnter (Collider other) {
 		// Only the parent's objectType is checked, so a held object fits as well. A parented
-		// collider with no InteractiveObject throws. Nothing latches, so every entering collider
-		// replays the animations.
-		if(other.transform.parent && other.transform.parent.GetComponent<InteractiveObject>().objectType == keyholeShape) {
+		// collider with no InteractiveObject is ignored. Once unlocked, the animations do not
+		// replay.
+		if(other.transform.parent && other.transform.parent.GetComponent<InteractiveObject>() && other.transform.parent.GetComponent<InteractiveObject>().objectType == keyholeShape && !unlocked) {
 			Debug.LogWarning("IT FITS");
 			unlocked = true;
 			foreach(Animation animation in animateObjects) {

@@ -15,10 +15,10 @@ public class MoveObjectTowards : MonoBehaviour
     {
         if (targetVector != transform.position)
         {
-            // Slerp closes only part of the gap each frame, so within 0.01 it snaps.
+            // Lerp closes only part of the gap each frame, so within 0.01 it snaps.
             if (Vector3.Distance(transform.position, targetVector) > 0.01f)
             {
-                transform.position = Vector3.Slerp(transform.position, targetVector, Time.deltaTime * speed);
+                transform.position = Vector3.Lerp(transform.position, targetVector, Time.deltaTime * speed);
             }
             else
             {

@@ -28,8 +28,8 @@ public class PressurePlate : MonoBehaviour {
 	void OnCollisionEnter (Collision collision) {
 		// The hit collider's parent must be an InteractiveObject of the matching type with no
 		// parent of its own. Any held object is parented to a snap point, so only dropped or
-		// thrown objects count. A parented collider that lacks an InteractiveObject throws.
-		if(collision.collider.transform.parent && collision.collider.transform.parent.GetComponent<InteractiveObject>().objectType == buttonType && !collision.collider.transform.parent.parent && !active) {
+		// thrown objects count. A parented collider that lacks an InteractiveObject is ignored.
+		if(collision.collider.transform.parent && collision.collider.transform.parent.GetComponent<InteractiveObject>() && collision.collider.transform.parent.GetComponent<InteractiveObject>().objectType == buttonType && !collision.collider.transform.parent.parent && !active) {
 			managers.audioManager.PlayAudio(AudioManager.Audio.Button, transform);
 			GetComponent<Animation>().Play("Down");
 			// active latches, so the plate fires only once and never resets.

@@ -48,7 +48,8 @@ public class SettingsManager : Manager {
 		}
 
 		// Kept so leaving fullscreen can go back to the windowed size.
-		originalResolution = Screen.currentResolution;
+		originalResolution.width = Screen.width;
+		originalResolution.height = Screen.height;
 	}
 
 	public void ChangeIsFullscreen(){

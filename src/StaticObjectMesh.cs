@@ -12,7 +12,7 @@ public class StaticObjectMesh : MonoBehaviour
 	{
 		if(originalMesh != null)
 		{
-			Mesh newMesh = Instantiate(new Mesh()) as Mesh;
+			Mesh newMesh = new Mesh();
 			newMesh.vertices = originalMesh.vertices;
 			newMesh.normals = originalMesh.normals;
 			newMesh.tangents = originalMesh.tangents;

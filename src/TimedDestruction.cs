@@ -15,7 +15,7 @@ public class TimedDestruction : MonoBehaviour
     {
 		// Destroys the object cooldownLength seconds after Awake. A cooldown of zero or less never
 		// destroys it.
-		if (spawnTime != 0 && cooldownLength > 0 && Time.time > spawnTime + cooldownLength)
+		if (cooldownLength > 0 && Time.time > spawnTime + cooldownLength)
 		{
         	Destroy(gameObject);
 		}

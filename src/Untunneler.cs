@@ -6,16 +6,18 @@ public class Untunneler : MonoBehaviour
 	{
 		Rigidbody objectsRigidBody = FindRigidbodyRecursively(other.gameObject);
 		// The lift is 0.2 units along world up, whichever way the body is turned.
-		objectsRigidBody.transform.position += Vector3.up * 0.2f;
+		if(objectsRigidBody)
+			objectsRigidBody.transform.position += Vector3.up * 0.2f;
 	}
 
 	Rigidbody FindRigidbodyRecursively(GameObject go)
 	{
 		if(go.rigidbody)
 			return go.rigidbody;
-		else
+		else if(go.transform.parent)
 		{
 			return FindRigidbodyRecursively(go.transform.parent.gameObject);
 		}
+		return null;
 	}
 }

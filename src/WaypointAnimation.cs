@@ -33,7 +33,7 @@ public class WaypointAnimation : MonoBehaviour
 			{
 				// Eased: each frame moves deltaTime*speed of the remaining gap. With speed 2 at 60
 				// fps, that is about 3%.
-				objectToMove.transform.position = Vector3.Slerp(objectToMove.transform.position, endTransform.position, Time.deltaTime * animationSpeed);
+				objectToMove.transform.position = Vector3.Lerp(objectToMove.transform.position, endTransform.position, Time.deltaTime * animationSpeed);
 				objectToMove.transform.rotation = Quaternion.Slerp(objectToMove.transform.rotation, endTransform.rotation, Time.deltaTime * animationSpeed);
 				
 				// Stops only when both position and angle are within 0.1.
@@ -45,7 +45,7 @@ public class WaypointAnimation : MonoBehaviour
 			}
 			else
 			{
-				objectToMove.transform.position = Vector3.Slerp(objectToMove.transform.position, startTransform.position, Time.deltaTime * animationSpeed);
+				objectToMove.transform.position = Vector3.Lerp(objectToMove.transform.position, startTransform.position, Time.deltaTime * animationSpeed);
 				objectToMove.transform.rotation = Quaternion.Slerp(objectToMove.transform.rotation, startTransform.rotation, Time.deltaTime * animationSpeed);
 				
 				if(Quaternion.Angle(objectToMove.transform.rotation, startTransform.rotation) < 0.1f &&

@@ -73,7 +73,7 @@ public class EffectsGuiTests
 		Host.Frames(10);
 		Assert.Equal(new Vector3(1, 2, 3), mover.transform.position);
 		mover.targetVector = new Vector3(4, 2, 3);
-		Host.Frames(120);
+		Assert.All(Track(120, () => Vector3.Distance(new Vector3(mover.transform.position.x, 2, 3), mover.transform.position)), d => Assert.True(d < 0.001f));
 		Assert.Equal(new Vector3(4, 2, 3), mover.transform.position);
 
 		Transform start = new GameObject("start").transform, end = new GameObject("end").transform;
@@ -88,7 +88,7 @@ public class EffectsGuiTests
 		foreach (Transform target in new[] { end, start })
 		{
 			way.StartAnimating(target == end ? 1 : -1);
-			Host.Frames(200);
+			Assert.All(Track(200, () => Vector3.Distance(new Vector3(1, 1, moved.position.z), moved.position)), d => Assert.True(d < 0.001f));
 			Play.Near(target.position, moved.position, 0.1f);
 			Near(target.rotation, moved.rotation);
 			Vector3 stopped = moved.position;
@@ -405,6 +405,13 @@ public class EffectsGuiTests
 		Play.Lines("L_XAxis_1 -1", "wait 90");
 		Assert.Equal(0, value);
 		Assert.Equal("0", GUI.drawn.Last(d => d.kind == "HorizontalSlider").text);
+
+		Animating_Button loose = new Animating_Button(managers, null, ScaleFillTypes.NONE, AnchorPoints.TOP_LEFT, "Loose", new Rect(600, 600, 100, 40));
+		loose.Open(false);
+		Drive(loose.Update, null);
+		Play.Lines("mouse 650 620", "wait 1");
+		Assert.True(loose.GetIsSelected());
+		Assert.Same(loose, managers.guiManager.selectedElement);
 	}
 
 	[Fact]

@@ -167,7 +167,7 @@ public class LevelPlayTests : IDisposable
 		Assert.False(shape.cube.collider.enabled || shape.sphere.collider.enabled);
 		Assert.True(managers.audioManager.isPlayingAudio(AudioManager.Audio.PickUp, shape.transform));
 		Play.Lines("wait 30");
-		Assert.InRange(Vector3.Distance(one.objectSnapPoint.transform.localPosition, shape.transform.localPosition), 0f, 0.1f);
+		Assert.InRange(shape.transform.localPosition.magnitude, 0f, 0.1f);
 
 		Play.Lines("X_1");
 		Assert.Null(shape.transform.parent);
@@ -200,6 +200,7 @@ public class LevelPlayTests : IDisposable
 		keyhole.animateObjects.Add(door);
 		Play.Lines("wait 1", "X_2", "X_2");
 		keyhole.gameObject.SendMessage("OnTriggerEnter", shape.sphere.collider);
+		keyhole.gameObject.SendMessage("OnTriggerEnter", Child("Hand", one.transform).collider);
 		Assert.Empty(door.played);
 
 		shape.transform.position = new Vector3(-2, 2.3f, 2);
@@ -229,6 +230,7 @@ public class LevelPlayTests : IDisposable
 
 		Play.Lines("wait 1", "X_2", "X_2");
 		go.SendMessage("OnCollisionEnter", hit);
+		go.SendMessage("OnCollisionEnter", new Collision { collider = Child("Hand", one.transform).collider });
 		Assert.Empty(down.played);
 
 		shape.transform.position = new Vector3(-2, 2.3f, 2);

@@ -174,11 +174,13 @@ public class MenuFlowTests
 		Assert.Equal(4, new[] { "Resume", "Restart", "Controls", "Main Menu" }.Count(t => Play.Drawn(t) != null));
 		Assert.Equal(Vector3.zero, motor.inputMoveDirection);
 		Assert.False(idle.isPlaying);
+		Assert.True(Screen.showCursor && !Screen.lockCursor);
 
 		Choose(managers, "Resume");
 		AssertAt(managers, "Level1", Window.IN_GAME);
 		Assert.Equal(1, Time.timeScale);
 		Assert.True(idle.isPlaying);
+		Assert.True(!Screen.showCursor && Screen.lockCursor);
 		Play.Lines("L_YAxis_1 1", "wait 1");
 		Assert.NotEqual(Vector3.zero, motor.inputMoveDirection);
 		Play.Lines("L_YAxis_1 0");

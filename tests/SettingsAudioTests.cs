@@ -154,6 +154,10 @@ public class SettingsAudioTests
 		Assert.InRange(Source(s, A.Idle2).audio.volume, 0.2f, 0.24f);
 		Seconds(2);
 		Assert.Equal(0.15f, Source(s, A.Idle2).audio.volume, 3);
+		audio.FadeOutAudio(0.5f, 0, A.Idle2);
+		Seconds(0.6f);
+		Assert.Equal(0f, Source(s, A.Idle2).audio.volume);
+		Assert.False(Source(s, A.Idle2).fadingOut);
 
 		managers.settingsManager.musicVolume = 0.9f;
 		audio.PlayAudio(A.MenuMusic, p, 0.5f);

@@ -82,8 +82,6 @@ namespace UnityEngine
 
         static Resolution Mode(int w, int h) { return new Resolution { width = w, height = h, refreshRate = 60 }; }
 
-        public static Resolution currentResolution { get { return Mode(width, height); } }
-
         public static void SetResolution(int width, int height, bool fullscreen)
         {
             Screen.width = width;
