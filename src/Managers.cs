@@ -36,10 +36,10 @@ public class Managers : MonoBehaviour {
 	}
 	
 	void Awake(){ // I usually like making Awake only exist on my Managers because it's only a one-time-use thing, inside a one-time object
-		Managers[] gameObjects = FindObjectsOfType(typeof(Managers)) as Managers[];
+		Managers[] existingManagers = FindObjectsOfType(typeof(Managers)) as Managers[];
 		// The object survives scene loads, so a scene holding its own copy would make a second
 		// one; the newcomer destroys itself.
-		if (gameObjects.Length > 1){ // We've found duplicate Managers, and should destroy the one we're attached to!
+		if (existingManagers.Length > 1){ // We've found duplicate Managers, and should destroy the one we're attached to!
 	        Destroy(this.gameObject);
 	        return;
 	    }

@@ -167,13 +167,13 @@ public class Player : MonoBehaviour
 		}
 		
 		// Transform the input vector from local space to world space
-		Vector3 testVector3 = transform.rotation * movementVector;
+		Vector3 moveDirection = transform.rotation * movementVector;
 		
 		// Set the move direction
-		motor.inputMoveDirection = testVector3;
+		motor.inputMoveDirection = moveDirection;
 
 		// Pitch shifts only above 0.01 magnitude, so stick drift does not trigger it.
-		if (testVector3.magnitude > 0.01)
+		if (moveDirection.magnitude > 0.01)
 		{
 			managers.audioManager.ChangePitchOverTime(0.5f, 2f, transform);
 		}
