@@ -14,10 +14,9 @@ public class CoroutineManager : MonoBehaviour {
 		// counted in frames using the last unpaused frame time instead. Example: 0.5 s at a
 		// guiDeltaTime of 0.02 waits 25 frames.
 		if (Time.timeScale == 0){
-			float framesWait = delaySeconds/managers.guiManager.guiDeltaTime;
-			int framesWaitInt = (int)framesWait;
-			while (framesWaitInt > 0){
-				--framesWaitInt;
+			int framesWait = (int)(delaySeconds/managers.guiManager.guiDeltaTime);
+			while (framesWait > 0){
+				--framesWait;
 				yield return new WaitForEndOfFrame();
 			}
 		}
@@ -37,10 +36,9 @@ public class CoroutineManager : MonoBehaviour {
 	
 	public IEnumerator CloseWithDelayEnumerator(Animating_Element guiElement,float delaySeconds){
 		if (Time.timeScale == 0){
-			float framesWait = delaySeconds/managers.guiManager.guiDeltaTime;
-			int framesWaitInt = (int)framesWait;
-			while (framesWaitInt > 0){
-				--framesWaitInt;
+			int framesWait = (int)(delaySeconds/managers.guiManager.guiDeltaTime);
+			while (framesWait > 0){
+				--framesWait;
 				yield return new WaitForEndOfFrame();
 			}
 		}

@@ -118,13 +118,11 @@ public class InputManager : Manager {
 	public Vector3 GetDirectionVector1(){
 		// x is the horizontal stick axis and z the vertical one, matching a ground-plane
 		// direction.
-		Vector3 joystickDir = new Vector3(Input.GetAxis("L_XAxis_1"),0,Input.GetAxis("L_YAxis_1"));
-		return joystickDir;
+		return new Vector3(Input.GetAxis("L_XAxis_1"),0,Input.GetAxis("L_YAxis_1"));
 	}
 
 	public Vector3 GetDirectionVector2(){
-		Vector3 joystickDir = new Vector3(Input.GetAxis("L_XAxis_2"),0,Input.GetAxis("L_YAxis_2"));
-		return joystickDir;
+		return new Vector3(Input.GetAxis("L_XAxis_2"),0,Input.GetAxis("L_YAxis_2"));
 	}
 
 }

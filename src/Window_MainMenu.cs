@@ -103,7 +103,7 @@ public class Window_MainMenu : Animating_Window
 
         // Fewer than two joystick names shows the warning; names are counted, not checked for
         // being real pads.
-        if (UnityEngine.Input.GetJoystickNames().Length < 2)
+        if (Input.GetJoystickNames().Length < 2)
             controllerWarning.Draw();
 
         credits.Draw();
